@@ -16,12 +16,15 @@ public class Clicker : MonoBehaviour
     {
         count = 0;
     }
+    public void OnClick()
+    {
+        count++;
+    }
     IEnumerator health()
     {
         yield return new WaitForSeconds(5);
         int index = Random.Range(1, 5);
-        // Integer division: any count below 100 heals zero.
-        ManageStein.stein1[index].health(count / 100);
+        ManageStein.stein1[index].health(count / 100f);
         print("Index" + index);
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the next clip on each enable; after all clips, index runs past the array.
+/// Plays the next clip on each enable; after the last clip it goes on from the first.
 /// </summary>
 public class FightMusicManager : MonoBehaviour
 {
@@ -11,7 +11,7 @@ public class FightMusicManager : MonoBehaviour
     private void OnEnable()
     {
         audio.PlayOneShot(clips[index]);
-        index++;
+        index = (index + 1) % clips.Length;
         
     }
 }

@@ -15,13 +15,14 @@ public class ManageStein : MonoBehaviour
     public List<float> dmgs2 = new List<float>();
     public bool alreadyStart;
     /// <summary>
-    /// Static so mini-games reach the player parts; it is never cleared, so reloading the scene
-    /// appends again.
+    /// Static so mini-games reach the player parts; Start clears it, so a reloaded scene holds only
+    /// its own parts.
     /// </summary>
     public static List<BaseBody> stein1 = new List<BaseBody>();
 
     void Start()
     {
+        stein1.Clear();
         for (int i = 0; i < builder1.transform.childCount; i++)
         {
             // Every child of the builders must carry a BaseBody, or null enters the list.

@@ -31,8 +31,7 @@ public class PathPipeline : MonoBehaviour
             {
                 print(correctPath[i] + "correct state " + i + "   " + pieces[i].state);
                 var condition = false;
-                // Find returns 0 when nothing matches, so a state of 0 always passes this test.
-                if (correctPath[i].possibilities.Find(x => x == pieces[i].state) == pieces[i].state)
+                if (correctPath[i].possibilities.Contains(pieces[i].state))
                 {
                     condition = true;
                 }

@@ -121,8 +121,7 @@ public class SewGAME : MonoBehaviour
     public void health()
     {
         int index = Random.Range(1, 5);
-        // Integer division: healthPoints below 100 heals zero.
-        ManageStein.stein1[index].health(healthPoints/100);
+        ManageStein.stein1[index].health(healthPoints/100f);
         print("Index" + index);
     }
 }

@@ -32,8 +32,7 @@ public class Smasher : MonoBehaviour
     {
         yield return new WaitForSeconds(5);
         int index = Random.Range(1, 5);
-        // Integer division: fewer than 50 kills heals zero.
-        ManageStein.stein1[index].health(killedWorms / 50);
+        ManageStein.stein1[index].health(killedWorms / 50f);
         print("Index" + index);
     }
 

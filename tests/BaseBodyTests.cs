@@ -3,18 +3,16 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The rules of a monster part that the fight and the mini-games rest on.</summary>
+/// <summary>The rules of a monster part that the fight and the mini-games rest on: damage, repair and healing.</summary>
 public class BaseBodyTests
 {
+    /// <summary>A limb of the player's monster, as the Fight scene builds it.</summary>
     static Extremity part()
     {
-        var o = new GameObject("Limb");
-        var body = o.AddComponent<Extremity>();
-        body.rb = o.AddComponent<Rigidbody2D>();
-        body.rb.isKinematic = true;
-        body.joint = o.AddComponent<HingeJoint2D>();
-        body.hp = 50;
+        JobTests.fight();
         Engine.Frame();
+        var body = GameObject.Find("Builder1").transform.GetChild(1).GetComponent<Extremity>();
+        body.hp = body.baseHp = 50;
         return body;
     }
 
