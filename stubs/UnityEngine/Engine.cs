@@ -80,11 +80,8 @@ namespace UnityEngine
             GameObject.all.Remove(o);
             foreach (var c in o.components)
             {
+                c.sync();
                 c.destroyed = true;
-                if (c is not MonoBehaviour mb) continue;
-                mb.StopAllCoroutines();
-                if (mb.on) mb.message("OnDisable");
-                mb.on = false;
             }
         }
 
