@@ -48,8 +48,7 @@ public class AdminGameFight : MonoBehaviour
         animator.SetBool("Games", false);
         fight = true;
         showTimer = timerRound;
-        // Recursing through yield return nests one more coroutine level per cycle; the loop runs
-        // until this object stops its coroutines.
-        yield return changeStates();
+        // The next cycle runs as a new coroutine, until this object stops its coroutines.
+        StartCoroutine(changeStates());
     }
 }

@@ -51,6 +51,6 @@ public class ChangeGame : MonoBehaviour
         randomNext[actualIndex].SetActive(false);
         actualIndex = index;
         randomNext[actualIndex].SetActive(true);
-        yield return nextGame();
+        StartCoroutine(nextGame());
     }
 }

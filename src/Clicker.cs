@@ -2,19 +2,16 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Heals a random part five seconds after start by count percent of its base hp.
+/// Heals a random part five seconds after each showing by count percent of its base hp.
 /// </summary>
 public class Clicker : MonoBehaviour
 {
     int count = 0;
 
-    void Start()
-    {
-        StartCoroutine(health());
-    }
     private void OnEnable()
     {
         count = 0;
+        StartCoroutine(health());
     }
     public void OnClick()
     {

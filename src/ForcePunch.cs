@@ -37,6 +37,6 @@ public class ForcePunch : MonoBehaviour
         {
             rb.AddForce(dir * force * Mathf.Sin(Random.Range(0, 1f)));
         }
-        yield return manualUpdate();
+        StartCoroutine(manualUpdate());
     }
 }

@@ -127,6 +127,6 @@ public class ManageStein : MonoBehaviour
 
         makeDmg(1);
         makeDmg(2);
-        yield return manualUpdate();
+        StartCoroutine(manualUpdate());
     }
 }

@@ -17,7 +17,7 @@ public class PathPipeline : MonoBehaviour
 {
     public List<RotatePiece> pieces = new List<RotatePiece>();
     public List<correctPathLine> correctPath = new List<correctPathLine>();
-    void Start()
+    void OnEnable()
     {
         StartCoroutine(manualUpdate());
     }
@@ -51,6 +51,6 @@ public class PathPipeline : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
         checkVictory();
-        yield return manualUpdate();
+        StartCoroutine(manualUpdate());
     }
 }

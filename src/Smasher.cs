@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Worm smashing: clicks kill worms on the mask layers, and after five seconds a random part heals
-/// by kills over 50.
+/// Worm smashing: clicks kill worms on the mask layers, and five seconds after each showing a random
+/// part heals by kills over 50.
 /// </summary>
 public class Smasher : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class Smasher : MonoBehaviour
     RaycastHit hit;
     public LayerMask mask;
 
-    void Start()
+    void OnEnable()
     {
         StartCoroutine(health());
     }

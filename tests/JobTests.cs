@@ -23,14 +23,19 @@ public class JobTests
     }
 
     /// <summary>Plays a mini-game in the first mini-game phase, the fight paused: the one that was
-    /// picked is swapped for it.</summary>
+    /// picked is swapped for it, which is then hidden and shown again, as on a later turn.</summary>
     static GameObject play(string game)
     {
         fight();
         Engine.Run(12.1f);
         var games = GameObject.Find("MiniGames").GetComponent<ChangeGame>().randomNext;
         foreach (var g in games) g.SetActive(g.name == game);
-        return games.First(g => g.name == game);
+        var played = games.First(g => g.name == game);
+        Engine.Frame();
+        played.SetActive(false);
+        played.SetActive(true);
+        Engine.Frame();
+        return played;
     }
 
     /// <summary>The player's limbs whose hp the action changed, and by how much.</summary>
