@@ -101,29 +101,18 @@ namespace UnityEngine
     public class Coroutine
     {
         internal MonoBehaviour owner;
-        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal object wait;
         internal double until;
         internal int frame;
 
-        /// <summary>Runs to the next yield; a yielded IEnumerator runs nested on this stack, not the call stack.</summary>
+        /// <summary>Runs to the next yield; a routine that ends or throws is dropped.</summary>
         internal void step()
         {
-            while (stack.Count > 0)
+            bool more = false;
+            if (Engine.guard(() => more = routine.MoveNext()) && more)
             {
-                bool more = false;
-                if (!Engine.guard(() => more = stack.Peek().MoveNext())) stack.Clear();
-                else if (!more)
-                {
-                    stack.Pop();
-                    continue;
-                }
-                wait = stack.Peek().Current;
-                if (wait is IEnumerator nested)
-                {
-                    stack.Push(nested);
-                    continue;
-                }
+                wait = routine.Current;
                 until = Engine.now + (wait as WaitForSeconds)?.seconds ?? 0;
                 frame = Engine.frame;
                 return;
