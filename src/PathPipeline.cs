@@ -30,12 +30,7 @@ public class PathPipeline : MonoBehaviour
             if (correctPath[i].possibilities.Count > 0)
             {
                 print(correctPath[i] + "correct state " + i + "   " + pieces[i].state);
-                var condition = false;
-                if (correctPath[i].possibilities.Contains(pieces[i].state))
-                {
-                    condition = true;
-                }
-                if (!condition)
+                if (!correctPath[i].possibilities.Contains(pieces[i].state))
                 {
                     return;
                 }
